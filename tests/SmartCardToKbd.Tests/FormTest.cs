@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
+using Xunit;
 
 namespace SmartCardToKbd.Tests
 {
@@ -31,6 +33,20 @@ namespace SmartCardToKbd.Tests
     protected static T Field<T>(Form1 form, string name)
     {
       return (T)typeof(Form1).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+    }
+
+    /// <summary>
+    /// Runs the message loop, where the timers tick, until done holds; fails after 20 s.
+    /// </summary>
+    protected static void PumpUntil(Func<bool> done)
+    {
+      DateTime deadline = DateTime.Now.AddSeconds(20);
+      while (!done())
+      {
+        Assert.True(DateTime.Now < deadline, "Timed out.");
+        Application.DoEvents();
+        Thread.Sleep(10);
+      }
     }
 
     public void Dispose()
