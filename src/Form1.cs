@@ -282,11 +282,7 @@ namespace SmartCardToKbd
       }
       else
       {
-        BtnStart.Tag = null;
-        timerScan.Stop();
-        // Clearing drops all reader rows. They are rebuilt from the reader list on the next tick.
-        Readers.Rows.Clear();
-
+        stop();
       }
     }
 
@@ -317,7 +313,7 @@ namespace SmartCardToKbd
     {
       // The grid column index is also used as the table column index, so both column orders must
       // stay aligned.
-      if (e.ColumnIndex == 4)
+      if (e.ColumnIndex == 1)
       {
         Readers[e.RowIndex][e.ColumnIndex] = !(bool)Readers[e.RowIndex][e.ColumnIndex];
         if ((bool)Readers[e.RowIndex][e.ColumnIndex])
@@ -334,7 +330,7 @@ namespace SmartCardToKbd
 
       }
 
-      if (e.ColumnIndex == 5 | e.ColumnIndex == 6)
+      if (e.ColumnIndex == 2 | e.ColumnIndex == 3)
       {
         Readers[e.RowIndex][e.ColumnIndex] = !(bool)Readers[e.RowIndex][e.ColumnIndex];
 
