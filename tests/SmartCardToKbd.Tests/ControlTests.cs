@@ -52,9 +52,7 @@ namespace SmartCardToKbd.Tests
     [Fact]
     public void SavedAutorunStartsScanning()
     {
-      ReadersDataSet.PropertiesDataTable properties = new ReadersDataSet.PropertiesDataTable();
-      properties.AddPropertiesRow(false, true);
-      properties.WriteXml("Properties.Xml");
+      SaveProperties(false, true);
 
       Form1 form = NewForm1();
 
@@ -81,9 +79,7 @@ namespace SmartCardToKbd.Tests
     [Fact]
     public void SavedAutoHideHidesAfterStart()
     {
-      ReadersDataSet.PropertiesDataTable properties = new ReadersDataSet.PropertiesDataTable();
-      properties.AddPropertiesRow(true, false);
-      properties.WriteXml("Properties.Xml");
+      SaveProperties(true, false);
 
       Form1 form = NewForm1();
       form.Show();

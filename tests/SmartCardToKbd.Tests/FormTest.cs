@@ -36,6 +36,16 @@ namespace SmartCardToKbd.Tests
     }
 
     /// <summary>
+    /// Writes Properties.Xml as "Ulozit nastavení" does, for the next Form1 to read.
+    /// </summary>
+    protected static void SaveProperties(bool autoHideForm, bool autorun)
+    {
+      ReadersDataSet.PropertiesDataTable properties = new ReadersDataSet.PropertiesDataTable();
+      properties.AddPropertiesRow(autoHideForm, autorun);
+      properties.WriteXml("Properties.Xml");
+    }
+
+    /// <summary>
     /// Runs the message loop, where the timers tick, until done holds; fails after 20 s.
     /// </summary>
     protected static void PumpUntil(Func<bool> done)

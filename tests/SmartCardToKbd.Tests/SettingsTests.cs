@@ -13,9 +13,7 @@ namespace SmartCardToKbd.Tests
       ReadersDataSet.ReadersDataTableDataTable readers = new ReadersDataSet.ReadersDataTableDataTable();
       readers.Rows.Add("Reader A", true, false, true);
       readers.WriteXml("Readers.Xml");
-      ReadersDataSet.PropertiesDataTable properties = new ReadersDataSet.PropertiesDataTable();
-      properties.AddPropertiesRow(true, false);
-      properties.WriteXml("Properties.Xml");
+      SaveProperties(true, false);
 
       Form1 form = NewForm1();
 
