@@ -159,7 +159,7 @@ namespace SmartCardToKbd
         {
           for (int i = 0; i < (int)rs.vbATR.Length; i++)
           {
-            lATR += rs.vbATR[i].ToString("x");
+            lATR += rs.vbATR[i].ToString("x2");
           }
 
           SCReader reader = new SCReader(_ResMgr);
@@ -203,6 +203,8 @@ namespace SmartCardToKbd
           }
           catch 
           {
+            // The catches below show the error and clear WasRead, so the next tick retries.
+            throw;
           }
           drs["IDCard"] = "ATR: " + lATR + " UID: " + lUID;
         }

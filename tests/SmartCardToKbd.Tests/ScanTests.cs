@@ -28,13 +28,13 @@ namespace SmartCardToKbd.Tests
         {
           row = WaitForRead(form);
           Assert.Equal("Inserted", row["ReaderState"]);
-          Assert.Equal("ATR: 3b808011 UID: 04a1b2c3", row["IdCard"]);
+          Assert.Equal("ATR: 3b80800101 UID: 04a1b2c3", row["IdCard"]);
           Assert.Equal("Card Inserted", Field<ToolStripStatusLabel>(form, "statusReader").Text);
-          PumpUntil(() => typed.Controls[0].Text.Length >= "{3b808011}[04a1b2c3]".Length);
-          Assert.Equal("{3b808011}[04a1b2c3]", typed.Controls[0].Text);
+          PumpUntil(() => typed.Controls[0].Text.Length >= "{3b80800101}[04a1b2c3]".Length);
+          Assert.Equal("{3b80800101}[04a1b2c3]", typed.Controls[0].Text);
 
           WaitForTicks(form);
-          Assert.Equal("{3b808011}[04a1b2c3]", typed.Controls[0].Text);
+          Assert.Equal("{3b80800101}[04a1b2c3]", typed.Controls[0].Text);
         }
         PumpUntil(() => "Not Inserted".Equals(row["ReaderState"]));
         Assert.False((bool)row["WasRead"]);
@@ -49,7 +49,7 @@ namespace SmartCardToKbd.Tests
         Form1 form = StartScanning(true, false);
         using (new Card(""))
         {
-          Assert.Equal("ATR: 3b808011 UID: ", WaitForRead(form)["IdCard"]);
+          Assert.Equal("ATR: 3b80800101 UID: ", WaitForRead(form)["IdCard"]);
           WaitForTicks(form);
           Assert.Equal("", typed.Controls[0].Text);
         }
