@@ -7,7 +7,7 @@ using Xunit;
 namespace SmartCardToKbd.Tests
 {
   /// <summary>
-  /// The toolbar, the grid's check boxes, the tray icon and the start-up boxes (jobs 2, 4, 6, 7, 8).
+  /// The toolbar, the grid's check boxes, the tray icon and the start-up boxes.
   /// </summary>
   public class ControlTests : FormTest
   {

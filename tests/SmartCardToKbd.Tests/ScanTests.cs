@@ -8,7 +8,7 @@ using Xunit;
 namespace SmartCardToKbd.Tests
 {
   /// <summary>
-  /// Job 3 through pcscd's "Virtual PCD 00 00" (vpcd, port 35963) with stubs/card.py as the card;
+  /// Reading a card through pcscd's "Virtual PCD 00 00" (vpcd, port 35963) with stubs/card.py as the card;
   /// the keys reach a focused TextBox through the User32 stand-in.
   /// </summary>
   public class ScanTests : FormTest
