@@ -80,11 +80,9 @@ namespace SmartCardToKbd
         IsCardInserted = false;
         for (int r = 0; r < Readers.Rows.Count; r++)
         {
-          Object onOff = Readers.Rows[r]["Enable"];
-          if ((bool)onOff)
+          if ((bool)Readers.Rows[r]["Enable"])
           {
             ScanCard((string)Readers.Rows[r]["Reader"]);
-            DataRow drs = GetDataRow((string)Readers.Rows[r]["Reader"]);
           }
         }
         if (IsCardInserted) statusReader.Text = "Card Inserted"; else
@@ -157,7 +155,7 @@ namespace SmartCardToKbd
         // the reader.
         if (!(bool)drs["WasRead"])
         {
-          for (int i = 0; i < (int)rs.vbATR.Length; i++)
+          for (int i = 0; i < rs.vbATR.Length; i++)
           {
             lATR += rs.vbATR[i].ToString("x2");
           }
