@@ -124,13 +124,13 @@ namespace SmartCardToKbd
         // waiting for a change.
         _ResMgr.GetStatusChange(5000, ref rs);
 
-        bool lNoRead = false;
+        bool lCardInserted = false;
 
         try
         {
           if ((rs.nEventState & SCStates.SCARD_STATE_PRESENT) > 0)
           {
-            lNoRead = true;
+            lCardInserted = true;
             IsCardInserted = true;
             drs["ReaderState"] = "Inserted";
           }
@@ -142,7 +142,7 @@ namespace SmartCardToKbd
         catch { }
 
         // With no card, clearing WasRead lets the next insertion be typed again.
-        if (!lNoRead)
+        if (!lCardInserted)
         {
           drs["WasRead"] = false;
           return;
